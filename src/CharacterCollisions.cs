@@ -180,9 +180,9 @@ public class CharacterCollisions : MonoBehaviour {
 
 	private void ColorChange(){
 		if (!colorChangingLight.activeSelf) {
-			// The int overload excludes the max, so r is 0 to 3; the yellow and white branches are
-			// never taken.
-			int r = Random.Range(0, 4);
+			// The int overload excludes the max, so r is 0 to 4, one of the five colours; white is
+			// the fallback.
+			int r = Random.Range(0, 5);
 			Color c;
 			switch (r) {
 			case 0:

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -109,6 +110,20 @@ public class Jobs {
 		MoveTo(Program.camera);
 		Program.Play("15");
 		Assert.Equal(0, player.transform.rotation.eulerAngles.z);
+
+		GameObject light = effects.colorChangingLight;
+		MoveTo(GameObject.FindGameObjectWithTag("ColorChangingEffect"));
+		Program.Play("0.04");
+		Assert.True(light.activeSelf);
+		Assert.Equal(0.7f, light.GetComponent<SpriteRenderer>().color.a);
+		HashSet<Color> colours = new HashSet<Color>();
+		for (int draw = 0; draw < 100; draw++) {
+			light.SetActive(false);
+			Program.Play("0.02");
+			colours.Add(light.GetComponent<SpriteRenderer>().color);
+		}
+		Assert.Equal(5, colours.Count);
+		Assert.DoesNotContain(new Color(1, 1, 1, 0.7f), colours);
 	}
 
 	[Fact]
