@@ -71,6 +71,7 @@ public class Program {
 
 	static void Main() {
 		Build();
+		Engine.Frame(0);
 		Engine.DrawGizmos();
 		string line;
 		while ((line = Console.ReadLine()) != null) {
