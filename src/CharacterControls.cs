@@ -49,7 +49,8 @@ public class CharacterControls : MonoBehaviour {
         else if (Input.GetButton ("Right"))
         {
             MoveRight(Speed);
-		} else if (Input.GetAxis ("Mouse ScrollWheel") > 0.0f && Camera.camera.orthographicSize >= 1.0f) {
+		}
+		if (Input.GetAxis ("Mouse ScrollWheel") > 0.0f && Camera.camera.orthographicSize >= 1.0f) {
 			Camera.camera.orthographicSize -= 0.25f;
 		} 
 		// Both limits are checked before the step, so size can reach 0.75 and 2.75: from 1.0 one

@@ -40,6 +40,7 @@ public class TBCollision : MonoBehaviour {
 		if(Input.GetKey(KeyCode.Space)){
 			sr.gameObject.SetActive (true);
 			isTicking = true;
+			timer = 0;
 		}
 	}
 }

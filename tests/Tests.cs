@@ -44,6 +44,9 @@ public class Jobs {
 		camera.orthographicSize = 1;
 		Program.Play("0.1 Scroll+");
 		Assert.Equal(0.75f, camera.orthographicSize);
+		camera.orthographicSize = 1;
+		Program.Play("0.02 Up Scroll+");
+		Assert.Equal(0.75f, camera.orthographicSize);
 		camera.orthographicSize = 2.5f;
 		Program.Play("0.1 Scroll-");
 		Assert.Equal(2.75f, camera.orthographicSize);
@@ -144,6 +147,8 @@ public class Jobs {
 		GameObject sprite = Program.signSprite;
 		MoveTo(sprite.transform.parent.gameObject);
 		Program.Play("0.04 Space");
+		Program.Play("3");
+		Program.Play("0.02 Space");
 		Assert.True(sprite.activeSelf);
 		MoveTo(Program.camera);
 		Program.Play("4.8");
