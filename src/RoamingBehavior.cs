@@ -25,16 +25,16 @@ public class RoamingBehavior : MonoBehaviour {
 	void FindNewPoint () {
 		
 		// The int overload gives -10 to 9 per axis.
-		int upperRange = -10;
-		int lowerRange = 10;
-		destination = new Vector2(Random.Range(upperRange, lowerRange), Random.Range(upperRange, lowerRange));
+		int lowerRange = -10;
+		int upperRange = 10;
+		destination = new Vector2(Random.Range(lowerRange, upperRange), Random.Range(lowerRange, upperRange));
 		
 	}
 	
 	void FindNewPoint (Collision2D col) {
 		
 		// Reverses the direction on every collision, bouncing straight back.
-		destination = new Vector2(destination.x *= -1, destination.y *= -1);
+		destination = new Vector2(-destination.x, -destination.y);
 
 	}
 	
